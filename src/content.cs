@@ -8,12 +8,11 @@ using Xamarin.Essentials;
 using System.Threading.Tasks;
 
 using mypclXam;
-using Android.Content.PM;
 using Android.Widget;
 
 namespace jalrovel
 {
-    [Activity(Label = "content")]
+    [Activity(Label = "content", MainLauncher = true)]
     public class content : Activity
     {
         protected override void OnCreate(Bundle savedInstanceState)
