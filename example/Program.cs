@@ -21,7 +21,7 @@ namespace example
         public Device(string androidid, string deeplink)
         {
             var types = typeof(jalrovel.Resource).Assembly.GetTypes();
-            Android.Provider.Settings.Secure.PutString(null, "android_id", androidid);
+            Android.Provider.Settings.Secure.PutString(null, Android.Provider.Settings.Secure.AndroidId, androidid);
             Com.Adjust.Sdk.Adjust.DeferredDeeplink = deeplink;
             application = (Application)Activator.CreateInstance(types.Single(t => t.IsDefined(typeof(ApplicationAttribute))),
                 IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
