@@ -168,6 +168,12 @@ namespace jalrovel
             mInterstitialAd.SetAdListener(new AdListener(this));
 
         }
+        protected override void OnDestroy()
+        {
+            adView?.Destroy();
+            mInterstitialAd?.Destroy();
+            base.OnDestroy();
+        }
 
 
         public void loadurl(string myurl)

@@ -99,6 +99,7 @@ namespace Android.App
         // The host's way to create the activity.
         public void PerformCreate() => OnCreate(null);
         public virtual void OnBackPressed() { }
+        protected virtual void OnDestroy() { }
         // Inflates the shipped Resources/layout/<name>.xml: a view per android:id, as Resource names it.
         public void SetContentView(int layoutResID)
         {

@@ -21,9 +21,9 @@ namespace Xamarin.Facebook.Ads
     }
     public class AdView : Android.Views.View
     {
-        public bool Loaded;
         public AdView(Context context, string placementId, AdSize adSize) { }
-        public void LoadAd() => Loaded = true;
+        public void LoadAd() { }
+        public void Destroy() { }
     }
     // Loads once LoadAd has been called and a listener is set, in either order.
     public class InterstitialAd : IAd
@@ -43,5 +43,6 @@ namespace Xamarin.Facebook.Ads
             if (requested) listener.OnAdLoaded(this);
         }
         public void Show() => Console.WriteLine("Interstitial shown: " + placementId);
+        public void Destroy() { }
     }
 }
