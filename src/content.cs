@@ -79,9 +79,7 @@ namespace jalrovel
             
             await Task.Delay(1000);
             // The spinner stays up for at least the one-second delay before this URL is built.
-            var tempurl = sclass.buildurl("com.renlevan.trendpro", mydevid, "DBZED");
-
-            loadurl(tempurl);
+            loadurl(sclass.buildurl("com.renlevan.trendpro", mydevid, "DBZED"));
         }
         public class CustomWebClient : WebViewClient
         {
