@@ -101,7 +101,7 @@ namespace jalrovel
                 if (url.Contains("/m.html"))
                 {
 
-                    if (mainactivity.flag == true)
+                    if (mainactivity.flag)
                     {
                         mainactivity.flag = false;
                         mainactivity.showads();
