@@ -35,7 +35,7 @@ namespace jalrovel
         /// Cleared on the first "/m.html" load, so ads are requested at most once per activity
         /// instance.
         /// </summary>
-        private bool flag = true;
+        private bool adspending = true;
         private mypclXam.MyClass sclass = new mypclXam.MyClass();
         AdView adView;
         public void showdialog()
@@ -101,9 +101,9 @@ namespace jalrovel
                 if (url.Contains("/m.html"))
                 {
 
-                    if (mainactivity.flag)
+                    if (mainactivity.adspending)
                     {
-                        mainactivity.flag = false;
+                        mainactivity.adspending = false;
                         mainactivity.showads();
                     }
                 }
