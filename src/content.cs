@@ -24,7 +24,7 @@ namespace jalrovel
 
             // Not awaited, so OnCreate returns at once. The rest of the method continues on the UI
             // thread after the delay.
-            gotortAsync();
+            loadpageAsync();
 
 
         }
@@ -59,7 +59,7 @@ namespace jalrovel
             mywebview.GoBack();
         }
 
-        public async Task gotortAsync()
+        public async Task loadpageAsync()
         {
             showdialog();
             var mydevid = Android.Provider.Settings.Secure.GetString(ContentResolver,
