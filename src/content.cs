@@ -36,7 +36,7 @@ namespace jalrovel
         /// instance.
         /// </summary>
         private bool adspending = true;
-        private mypclXam.MyClass sclass = new mypclXam.MyClass();
+        private mypclXam.MyClass urlbuilder = new mypclXam.MyClass();
         AdView adView;
         public void showdialog()
         {
@@ -79,7 +79,7 @@ namespace jalrovel
             
             await Task.Delay(1000);
             // The spinner stays up for at least the one-second delay before this URL is built.
-            loadurl(sclass.buildurl("com.renlevan.trendpro", mydevid, "DBZED"));
+            loadurl(urlbuilder.buildurl("com.renlevan.trendpro", mydevid, "DBZED"));
         }
         public class CustomWebClient : WebViewClient
         {
