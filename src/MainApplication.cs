@@ -17,7 +17,7 @@ namespace jalrovel
     /// created.
     /// </summary>
     [Application(AllowBackup = true)]
-    public class Activityd : Application, IOnAttributionChangedListener, 
+    public class MainApplication : Application, IOnAttributionChangedListener, 
         IOnSessionTrackingFailedListener, IOnSessionTrackingSucceededListener,
         IOnEventTrackingFailedListener, IOnEventTrackingSucceededListener,
         IOnDeeplinkResponseListener
@@ -26,7 +26,7 @@ namespace jalrovel
         /// Constructor the Android runtime uses to create the managed wrapper for the Java
         /// instance.
         /// </summary>
-        public Activityd(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) {}
+        public MainApplication(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) {}
         public override void OnCreate()
         {
             base.OnCreate();
